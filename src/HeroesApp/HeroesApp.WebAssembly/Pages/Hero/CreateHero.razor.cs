@@ -1,6 +1,3 @@
-using SuperHeroesApp.ComponentClassLib;
-using System;
-using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
